@@ -78,14 +78,14 @@ public class Launcher : MonoBehaviour
             float angle = Mathf.Atan2(hand.transform.position.y - block.GetComponent<Transform>().position.y,
                 hand.transform.position.x - block.GetComponent<Transform>().position.x);
             Debug.Log("Angle = " + angle*Mathf.Rad2Deg);
-            Debug.Log("Block angle = " + block.transform.eulerAngles.z*Mathf.Rad2Deg);
+            Debug.Log("Block angle = " + block.transform.eulerAngles.z);
 
             // Deg2Rad is needed because eulerAngles are in degrees while Atan2 returns radians.
             hand.grabFixedJoint.connectedAnchor = new Vector2(radius * Mathf.Cos((angle-block.transform.eulerAngles.z*Mathf.Deg2Rad)),
                 radius * Mathf.Sin((angle - block.transform.eulerAngles.z * Mathf.Deg2Rad)));
             hand.grabFixedJoint.enabled = true;
 
-            Debug.Log("Setting connect anchor to " + hand.grabJoint.connectedAnchor);
+            Debug.Log("Setting connect anchor to " + hand.grabFixedJoint.connectedAnchor);
             
             hand1.grabRadius = latchedGrabRadius;
             block = hand1.collidingWall;
@@ -98,13 +98,13 @@ public class Launcher : MonoBehaviour
              angle = Mathf.Atan2(hand1.transform.position.y - block.GetComponent<Transform>().position.y,
                 hand1.transform.position.x - block.GetComponent<Transform>().position.x);
             Debug.Log("Angle = " + angle * Mathf.Rad2Deg);
-            Debug.Log("Block angle = " + block.transform.eulerAngles.z * Mathf.Rad2Deg);
+            Debug.Log("Block angle = " + block.transform.eulerAngles.z);
 
             hand1.grabFixedJoint.connectedAnchor = new Vector2(radius * Mathf.Cos((angle - block.transform.eulerAngles.z * Mathf.Deg2Rad)),
                 radius * Mathf.Sin((angle - block.transform.eulerAngles.z * Mathf.Deg2Rad)));
             hand1.grabFixedJoint.enabled = true;
 
-            Debug.Log("Setting connect anchor to " + hand1.grabJoint.connectedAnchor);
+            Debug.Log("Setting connect anchor to " + hand1.grabFixedJoint.connectedAnchor);
 
             // The hinge joints are cleared only after both fixed joints are on, so the hands stay
             // attached to the block throughout.
@@ -168,7 +168,7 @@ public class Launcher : MonoBehaviour
             float angle = Mathf.Atan2(h.transform.position.y - wall.GetComponent<Transform>().position.y,
                 h.transform.position.x - wall.GetComponent<Transform>().position.x);
             Debug.Log("Angle = " + angle*Mathf.Rad2Deg);
-            Debug.Log("Block angle = " + wall.transform.eulerAngles.z * Mathf.Rad2Deg);
+            Debug.Log("Block angle = " + wall.transform.eulerAngles.z);
 
             g.grabJoint.connectedAnchor = new Vector2(radius * Mathf.Cos((angle-wall.transform.eulerAngles.z*Mathf.Deg2Rad)),
                 radius * Mathf.Sin((angle - wall.transform.eulerAngles.z * Mathf.Deg2Rad)));
@@ -350,6 +350,7 @@ public class Launcher : MonoBehaviour
         // Direction is in degrees: 0 is right and 90 is up. The speed is power times
         // powerMultiplier.
         GetComponent<Rigidbody2D>().velocity = power * powerMultiplier * new Vector2(Mathf.Cos(direction * Mathf.Deg2Rad),Mathf.Sin(direction * Mathf.Deg2Rad));
+        launching = true;
         hitSlider.gameObject.SetActive(false);
         FullUngrab();
         // This is recorded after the velocity change, within the same frame, so it matches the
