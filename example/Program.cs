@@ -28,9 +28,10 @@ public static class Program
                     Console.WriteLine(Usage);
                 }
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+            catch (Exception e)
             {
-                Console.WriteLine(e.Message + " " + Usage);
+                // As Unity's console does, a script's exception is shown and the game goes on.
+                Console.WriteLine(e.Message + (e is FormatException || e is IndexOutOfRangeException ? " " + Usage : ""));
             }
         }
     }
