@@ -37,9 +37,16 @@ public static class SaveSystem
                 Debug.Log("No File Stream");
             }
             Debug.Log("Loading 4/6");
-            GameData gameData = formatter.Deserialize(fileStream) as GameData;
+            GameData gameData;
+            try
+            {
+                gameData = formatter.Deserialize(fileStream) as GameData;
+            }
+            finally
+            {
+                fileStream.Close();
+            }
             Debug.Log("Loading 5/6");
-            fileStream.Close();
             Debug.Log("Saving (6/6)");
             Debug.Log("Game Loaded");
             return gameData;

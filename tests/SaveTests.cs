@@ -37,5 +37,7 @@ public class SaveTests : SceneTest
         }
         Host.Load("Game");
         Assert.Throws<SerializationException>(() => Host.Frame());
+        // The refused load has let go of the file.
+        new FileStream(Application.persistentDataPath + "/GameData.txt", FileMode.Open, FileAccess.Read, FileShare.None).Close();
     }
 }
