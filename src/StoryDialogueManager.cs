@@ -53,7 +53,7 @@ public class StoryDialogueManager : MonoBehaviour
             }
         }
 
-        private IEnumerator StartNextScentence()
+        private IEnumerator StartNextSentence()
         {
             yield return new WaitForSeconds(waitTime);
             NextSentence();
